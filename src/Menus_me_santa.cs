@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Carries a sleigh tag on a menu object.
+/// </summary>
+public class Menus_me_santa : MonoBehaviour
+{
+	public Ingame_santa_objects.SantaTags _Ingame_santa_objects;
+	
+}
