@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.Advertisements;
 using Ingame;
-using UnityEngine.SocialPlatforms;
 
 /// <summary>
 /// Startup object kept across scene loads.
@@ -16,6 +15,7 @@ public class Ingame_initialize : MonoBehaviour
 	{
 		// Keeps this object and its coroutines alive after the scene change in Wait.
 		DontDestroyOnLoad (this);
+		Soomla.Store.SoomlaStore.Initialize(new Ingame_store_assets());
 		Ingame_settings.GetInst().LoadSettings();
         // Subscribe before requesting so the reply is not missed.
         Ingame_webservice_callback.callback_total_gifts_from_backend += TotalGiftsReturned;

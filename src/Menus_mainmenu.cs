@@ -188,6 +188,8 @@ public class Menus_mainmenu : MonoBehaviour {
 	}
 	
 	public void LoadGame() {
+		Ingame_master master = GameObject.FindGameObjectWithTag ("Ingame_master").GetComponent<Ingame_master>();
+		master.Activate_game ();
 	}
 
 	public void ToggleMusic() {

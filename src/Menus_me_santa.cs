@@ -5,6 +5,6 @@ using UnityEngine;
 /// </summary>
 public class Menus_me_santa : MonoBehaviour
 {
-	public Ingame_santa_objects.SantaTags _Ingame_santa_objects;
+	public Ingame_santa_obj.SantaTags _Ingame_santa_objects;
 	
 }
