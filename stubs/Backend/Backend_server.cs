@@ -66,7 +66,7 @@ namespace Backend
 			string action = q["action"];
 			if (action == "get_total_gifts")
 				return Value(_users.Values.Sum(u => u.Gifts).ToString());
-			User user = GetUser(q["uniqueid"]);
+			User user = GetUser(q["uniqueid"], action == "register_user");
 			switch (action)
 			{
 				case "register_user":
@@ -90,10 +90,15 @@ namespace Backend
 			throw new ArgumentException("unknown action " + action);
 		}
 
-		User GetUser(string uniqueId)
+		/// <summary>Only a registration makes a user; every other call needs one.</summary>
+		User GetUser(string uniqueId, bool register)
 		{
 			if (string.IsNullOrEmpty(uniqueId)) throw new ArgumentException("uniqueid missing");
-			if (!_users.TryGetValue(uniqueId, out User user)) _users[uniqueId] = user = new User { UniqueId = uniqueId };
+			if (!_users.TryGetValue(uniqueId, out User user))
+			{
+				if (!register) throw new ArgumentException("unknown user " + uniqueId);
+				_users[uniqueId] = user = new User { UniqueId = uniqueId };
+			}
 			return user;
 		}
 
