@@ -224,7 +224,7 @@ public class Ingame_chunk_manager : MonoBehaviour
 	public GameObject GetRandomChunk()
 	{
 			
-		int r1 = _random.Next(0, _allnumbers.Count - 1);
+		int r1 = _random.Next(0, _allnumbers.Count);
 		
 		int r2 = _allnumbers[r1];		
 		

@@ -18,12 +18,12 @@ public sealed class Play : IDisposable
 	public readonly Launcher Launcher;
 	public readonly string Prefs;
 
-	public Play(string prefs = null)
+	public Play(string prefs = null, Backend.Backend_server backend = null)
 	{
 		ResetStatics();
-		Prefs = prefs ?? Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
+		Prefs = prefs ?? PrefsWith("");
 		Host.Output = TextWriter.Null;
-		Launcher = new Launcher(Prefs);
+		Launcher = new Launcher(Prefs, backend);
 	}
 
 	static Dictionary<FieldInfo, object> _first;
@@ -57,6 +57,21 @@ public sealed class Play : IDisposable
 
 	public static T Get<T>(string objectName = null) where T : Component =>
 		Host.Objects().Where(g => objectName == null || g.name == objectName).Select(g => g.GetComponent<T>()).First(c => c != null);
+
+	/// <summary>Settings written before the game starts, e.g. "\"tutorial_complete\":\"1\"".</summary>
+	public static string PrefsWith(string json)
+	{
+		string path = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
+		File.WriteAllText(path, "{" + json + "}");
+		return path;
+	}
+
+	/// <summary>Steps frames until the condition holds; fails after a minute of game time.</summary>
+	public static void Until(Func<bool> condition)
+	{
+		for (int i = 0; i < 3000 && !condition(); i++) Host.Step();
+		Assert.True(condition());
+	}
 
 	public void Dispose() => Launcher.Dispose();
 }
