@@ -140,11 +140,10 @@ public class Ingame_audio_assistant : MonoBehaviour
     {
         while (true)
         {
-            // The counter is never reset, so once it reaches 10 the index moves on every loop
-            // pass.
             if (song_played_times >= 10)
             {
                 source_music.Stop();
+                song_played_times = 0;
                 if (_music_index >= _music.Count - 1)
                 {
                     _music_index = 0;

@@ -93,8 +93,6 @@ public class Ingame_gameover : MonoBehaviour
         // Sends the kept high score, not necessarily this run's score, with the new gift total.
         Ingame_webservice_callback.GetInst().UpdateScore(highscore.ToString(), Giftold.ToString());
 
-        StoreInventory.GiveItem("candycane_single", _ingame_hud.count_candycane);
-
         SetCandycanesWobbling();
         // Name must match the method below; the pulsing runs 0.8 seconds before returning to idle.
         Invoke("CandyCaneCountUpStop", 0.8f);

@@ -138,14 +138,13 @@ namespace Ingame
             float distance = 0f;
             for (int i = 0; i < count; i++)
             {
-                // The offset builds on the already shifted pos, so gaps grow: z, z+0.4, z+1.2,
-                // z+2.4, z+4.0 for five copies.
+                // The offset builds on the already shifted pos, so each copy is 0.4 past the last.
                 pos = new Vector3(pos.x ,pos.y,pos.z + distance);
                 GameObject spawned = Instantiate(item._GameObject, pos, item._GameObject.transform.rotation);
                 // Copies are named after the item enum value, not the prefab.
                 spawned.name = item._items.ToString();
                 spawned.transform.parent = gameobject_placeholder.transform;
-                distance += (0.4f);
+                distance = 0.4f;
             }
         }
     }
