@@ -42,9 +42,6 @@ public class Menus_mainmenu : MonoBehaviour {
 		// again.
 		StoreEvents.OnCurrencyBalanceChanged = OnCurrencyBalanceChanged;
 		SetCandycanes();
-		// BeginGiftDrop is also started in OnEnable, which runs before Start, so the present can
-		// have two drop loops moving it at once.
-		StartCoroutine(BeginGiftDrop());
 	
 		StartCoroutine(ShowGiftsSign());
 

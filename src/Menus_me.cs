@@ -31,7 +31,7 @@ public class Menus_me : MonoBehaviour
 	void Start ()
 	{
 		_menuhandler = GameObject.FindGameObjectWithTag("Scripts").GetComponent<Mainmenu_handler>();
-		position_x = image_sledge_1.position.x;
+		position_x = image_sledge_1.position.y;
 	}
 
 	/// <summary>
@@ -295,8 +295,7 @@ public class Menus_me : MonoBehaviour
 	{
 		
 		float offset = 15f;
-		// position_x holds the first thumbnail's x from Start, but is used here as the y of every
-		// thumbnail.
+		// position_x holds the first thumbnail's y from Start, the base height of every thumbnail.
 		image_sledge_1.position = new Vector3(image_sledge_1.position.x, position_x, image_sledge_1.position.z);
 		image_sledge_2.position = new Vector3(image_sledge_2.position.x, position_x, image_sledge_2.position.z);
 		image_sledge_3.position = new Vector3(image_sledge_3.position.x, position_x, image_sledge_3.position.z);
