@@ -364,7 +364,7 @@ public static class Scenes
 
 		// shared helpers live on the master object, which stays active
 		Ingame_animations animations = master.AddComponent<Ingame_animations>();
-		animations._fire = Instantiate(Effect("fire"));
+		animations._fire = UnityEngine.Object.Instantiate(Effect("fire"));
 		animations._earth1 = Effect("earth1");
 		animations.SU_Coin_Question_Pickup = Effect("SU_Coin_Question_Pickup");
 		animations.Eternal_Light = Effect("Eternal_Light");
@@ -382,7 +382,6 @@ public static class Scenes
 		scripts.chunk_activate = master.AddComponent<Ingame_chunk_activate>();
 		scripts.santa = master.AddComponent<Ingame_santa>();
 	}
-	static T Instantiate<T>(T original) where T : UnityEngine.Object => UnityEngine.Object.Instantiate(original);
 
 	/// <summary>A 25-unit chunk: chimneys, markers of each kind, an ice troll, and the trigger at its end.</summary>
 	static GameObject Chunk(string name, GameObject parent, float z, int variant)

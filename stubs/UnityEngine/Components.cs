@@ -35,7 +35,6 @@ namespace UnityEngine
 	}
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public bool isPlaying;
 		/// <summary>Host API of the stand-in: every clip played through PlayOneShot, in order.</summary>
 		public List<AudioClip> oneShots = new List<AudioClip>();

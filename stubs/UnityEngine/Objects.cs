@@ -156,16 +156,10 @@ namespace UnityEngine
 			get { return localRotation.eulerAngles; }
 			set { localRotation = Quaternion.Euler(value); }
 		}
-		public Vector3 eulerAngles
-		{
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
-		}
 
 		public Transform parent { get { return _parent; } set { SetParent(value, true); } }
 		public Transform root => _parent == null ? this : _parent.root;
 		public int childCount => _children.Count;
-		public Transform GetChild(int index) => _children[index];
 
 		public void SetParent(Transform newParent) => SetParent(newParent, true);
 		public void SetParent(Transform newParent, bool worldPositionStays)
