@@ -278,8 +278,8 @@ public static class Scenes
 	{
 		Ingame_chunk_manager chunks = Obj("ChunkManager", ingame, -1000).AddComponent<Ingame_chunk_manager>();
 		Ingame_script_handler scripts = Obj("Ingame_script_handler", ingame).AddComponent<Ingame_script_handler>();
-		for (int i = 1; i <= 3; i++) Chunk("Chunk_" + i, chunks.gameObject, 0, i);
-		chunks.StartChunk = Chunk("Chunk_start", Obj("Templates", ingame, -1000), 0, 0);
+		for (int i = 1; i <= 3; i++) Chunk("Chunk_" + i, chunks.gameObject, i);
+		chunks.StartChunk = Chunk("Chunk_start", Obj("Templates", ingame, -1000), 0);
 		chunks.toturialChunks = new List<GameObject>();
 		for (int i = 0; i < 4; i++) chunks.toturialChunks.Add(TutorialChunk(ingame, i));
 		chunks.ChunkContainer = Obj("ChunkContainer", ingame);
@@ -384,9 +384,9 @@ public static class Scenes
 	}
 
 	/// <summary>A 25-unit chunk: chimneys, markers of each kind, an ice troll, and the trigger at its end.</summary>
-	static GameObject Chunk(string name, GameObject parent, float z, int variant)
+	static GameObject Chunk(string name, GameObject parent, int variant)
 	{
-		GameObject chunk = Obj(name, parent, 0, 0, z);
+		GameObject chunk = Obj(name, parent);
 		Marker(chunk, 4, Ingame_empty_prefabs.EnumType.many, Ingame_item_positions.ItemPosition.bottom_middle);
 		Marker(chunk, 9, Ingame_empty_prefabs.EnumType.one, Ingame_item_positions.ItemPosition.top_left);
 		Marker(chunk, 15, Ingame_empty_prefabs.EnumType.one, Ingame_item_positions.ItemPosition.bottom_right);

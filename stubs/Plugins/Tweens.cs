@@ -39,10 +39,12 @@ internal class Tween
 		Vector3 from = go.transform.position;
 		return new Tween { target = go, lean = lean, duration = time, apply = t => go.transform.position = Vector3.Lerp(from, to, t) };
 	}
-	public static Tween Rotate(GameObject go, Vector3 to, float time, bool lean)
+	/// <summary>Turns from the current angles to the angles that target gives for them.</summary>
+	public static Tween Rotate(GameObject go, Func<Vector3, Vector3> target, float time, bool lean)
 	{
 		Vector3 e = go.transform.localEulerAngles;
 		Vector3 from = new Vector3(Signed(e.x), Signed(e.y), Signed(e.z));
+		Vector3 to = target(from);
 		return new Tween { target = go, lean = lean, duration = time, apply = t => go.transform.localEulerAngles = Vector3.Lerp(from, to, t) };
 	}
 	static float Signed(float angle) => angle > 180f ? angle - 360f : angle;
@@ -51,7 +53,7 @@ internal class Tween
 public static class LeanTween
 {
 	public static void move(GameObject go, Vector3 to, float time) => Tween.Add(Tween.Move(go, to, time, true));
-	public static void rotate(GameObject go, Vector3 to, float time) => Tween.Add(Tween.Rotate(go, to, time, true));
+	public static void rotate(GameObject go, Vector3 to, float time) => Tween.Add(Tween.Rotate(go, from => to, time, true));
 	public static void cancel(GameObject go) => Tween.Cancel(go, true);
 	/// <summary>Calls back once, after the delay.</summary>
 	public static void delayedCall(float delay, Action callback) =>
@@ -61,13 +63,6 @@ public static class LeanTween
 public static class iTween
 {
 	public static void MoveTo(GameObject go, Vector3 position, float time) => Tween.Add(Tween.Move(go, position, time, false));
-	public static void RotateTo(GameObject go, Vector3 rotation, float time) => Tween.Add(Tween.Rotate(go, rotation, time, false));
-	public static void RotateAdd(GameObject go, Vector3 amount, float time)
-	{
-		Tween tween = Tween.Rotate(go, Vector3.zero, time, false);
-		Vector3 e = go.transform.localEulerAngles;
-		Vector3 to = e + amount;
-		tween.apply = t => go.transform.localEulerAngles = Vector3.Lerp(e, to, t);
-		Tween.Add(tween);
-	}
+	public static void RotateTo(GameObject go, Vector3 rotation, float time) => Tween.Add(Tween.Rotate(go, from => rotation, time, false));
+	public static void RotateAdd(GameObject go, Vector3 amount, float time) => Tween.Add(Tween.Rotate(go, from => from + amount, time, false));
 }

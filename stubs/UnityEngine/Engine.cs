@@ -103,7 +103,6 @@ namespace UnityEngine
 		{
 			foreach (Routine r in b._routines) r.done = true;
 		}
-		internal static void AwakenTree(GameObject go) => ActivationChanged(go, true);
 
 		// ---- coroutines ----
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator e, string name)
@@ -114,7 +113,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			Routine r = new Routine { owner = owner, name = name };
+			Routine r = new Routine { name = name };
 			r.stack.Push(e);
 			owner._routines.Add(r);
 			Advance(r);
@@ -204,7 +203,7 @@ namespace UnityEngine
 				copy._keep = false;
 			}
 			finally { LoadDepth--; }
-			if (!Loading && copy.activeInHierarchy) AwakenTree(copy);
+			if (copy.activeInHierarchy) ActivationChanged(copy, true);
 			return original is GameObject ? (T)(Object)copy : (T)map[original];
 		}
 		static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map)
@@ -266,11 +265,10 @@ namespace UnityEngine
 		// ---- scenes ----
 		internal static void Build(Action builder)
 		{
-			int before = Roots.Count;
 			LoadDepth++;
 			try { builder(); }
 			finally { LoadDepth--; }
-			foreach (GameObject go in new List<GameObject>(Roots)) if (go.activeInHierarchy) AwakenTree(go);
+			foreach (GameObject go in new List<GameObject>(Roots)) if (go.activeInHierarchy) ActivationChanged(go, true);
 		}
 		static void LoadLevelNow(string name)
 		{

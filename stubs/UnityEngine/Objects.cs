@@ -250,7 +250,6 @@ namespace UnityEngine
 
 	internal class Routine
 	{
-		public MonoBehaviour owner;
 		public string name;
 		public Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		public double resumeAt;
