@@ -1,20 +1,22 @@
 // The host: plays Unity's part for the game. It registers the scenes and prefabs, starts the
-// backend stand-in, loads the first scene and turns each command line into frames and input.
+// backend stand-in unless one is already running, loads the first scene and turns each command line into frames and input.
 using System;
 using System.IO;
+using System.Linq;
 using Backend;
+using Soomla.Profile;
 using UnityEngine;
 
 public class Launcher : IDisposable
 {
 	public Backend_server Backend { get; }
 
-	/// <summary>Starts the game with its saved settings in prefsPath.</summary>
-	public Launcher(string prefsPath, Backend_server backend = null)
+	/// <summary>Starts the game with its saved settings in prefsPath, using the backend at backendUrl if given.</summary>
+	public Launcher(string prefsPath, Backend_server backend = null, string backendUrl = null)
 	{
 		Host.PrefsPath = prefsPath;
-		Backend = backend ?? new Backend_server();
-		MyConstants.backend_url = Backend.Url;
+		if (string.IsNullOrEmpty(backendUrl)) backendUrl = (Backend = backend ?? new Backend_server()).Url;
+		MyConstants.backend_url = backendUrl;
 		Scenes.RegisterPrefabs();
 		Host.RegisterScene("scene_startup", Scenes.BuildStartup);
 		Host.RegisterScene("scene_performance_1", Scenes.BuildPerformance);
@@ -51,6 +53,12 @@ public class Launcher : IDisposable
 				MobileNativeDialog.Answer(arg == "yes" ? MNDialogResult.YES : MNDialogResult.NO);
 				Host.Step();
 				return true;
+			case "signin":
+				if (words.Length < 4) return false;
+				SoomlaProfile.HostProfile = new UserProfile { ProfileId = arg, Username = words[2], FirstName = words[2], LastName = words[3] };
+				SoomlaProfile.HostContacts.Clear();
+				SoomlaProfile.HostContacts.AddRange(words.Skip(4).Select(id => new UserProfile { ProfileId = id }));
+				return true;
 			case "show":
 				Host.Output.WriteLine("--- screen at " + Time.time.ToString("0.00") + " s ---");
 				foreach (string text in Host.Screen()) Host.Output.WriteLine(text);
@@ -59,13 +67,13 @@ public class Launcher : IDisposable
 		return false;
 	}
 
-	public void Dispose() => Backend.Dispose();
+	public void Dispose() => Backend?.Dispose();
 
 	public static void Main(string[] args)
 	{
 		using StreamWriter log = new StreamWriter("game.log");
 		Host.LogWriter = log;
-		using Launcher launcher = new Launcher("playerprefs.json");
+		using Launcher launcher = new Launcher("playerprefs.json", null, Environment.GetEnvironmentVariable("BACKEND_URL"));
 		string line;
 		while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
 		{

@@ -123,5 +123,13 @@ namespace Backend
 		}
 
 		public void Dispose() => _listener.Close();
+
+		/// <summary>Runs on its own until stopped: dotnet run --project stubs/Backend -- PORT</summary>
+		public static void Main(string[] args)
+		{
+			using Backend_server server = new Backend_server(args.Length > 0 ? int.Parse(args[0]) : 0);
+			Console.WriteLine("Backend_server listening at " + server.Url);
+			Thread.Sleep(Timeout.Infinite);
+		}
 	}
 }
