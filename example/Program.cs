@@ -1,5 +1,6 @@
 // The host: plays Unity's part for the game. It registers the scenes and prefabs, starts the
-// backend stand-in unless one is already running, loads the first scene and turns each command line into frames and input.
+// backend stand-in unless one is already running, loads the first scene and turns each command
+// line into frames and input.
 using System;
 using System.IO;
 using System.Linq;
@@ -15,7 +16,11 @@ public class Launcher : IDisposable
 	public Launcher(string prefsPath, Backend_server backend = null, string backendUrl = null)
 	{
 		Host.PrefsPath = prefsPath;
-		if (string.IsNullOrEmpty(backendUrl)) backendUrl = (Backend = backend ?? new Backend_server()).Url;
+		if (string.IsNullOrEmpty(backendUrl))
+		{
+			Backend = backend ?? new Backend_server();
+			backendUrl = Backend.Url;
+		}
 		MyConstants.backend_url = backendUrl;
 		Scenes.RegisterPrefabs();
 		Host.RegisterScene("scene_startup", Scenes.BuildStartup);
