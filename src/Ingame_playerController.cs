@@ -286,22 +286,12 @@ public class Ingame_playerController : MonoBehaviour
                                 {
                                     story_z = item_chiney.gameObject.transform.position.z;
                                     item = item_chiney.gameObject;
-
-                                    // The served chimney leaves the list, so each chimney takes at
-                                    // most one gift.
-                                    _chimneys.RemoveAt(i);
-
-                                    return item;
                                 }
                             }
                             else
                             {
                                 story_z = item_chiney.gameObject.transform.position.z;
                                 item = item_chiney.gameObject;
-
-                                _chimneys.RemoveAt(i);
-
-                                return item;
                             }
                         }
                     }
@@ -311,6 +301,9 @@ public class Ingame_playerController : MonoBehaviour
                         _chimneys.RemoveAt(i);
                     }
                 } // end loop
+
+                // The served chimney leaves the list, so each chimney takes at most one gift.
+                if (item != null) _chimneys.Remove(item.GetComponent<Ingame_chimney>());
             }
             else
             {

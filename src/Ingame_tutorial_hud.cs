@@ -95,8 +95,9 @@ public class Ingame_tutorial_hud : MonoBehaviour {
         _tutorial.SetActive(true);
         activeItem = _tutorial;
 
-        // Each call starts its own timer and earlier timers are not stopped. A prompt shown at 0 s
-        // and again at 1.5 s is hidden at 2 s.
+        // The timer of an earlier prompt is stopped, so a prompt shown at 0 s and again at 1.5 s
+        // is hidden at 3.5 s.
+        StopAllCoroutines();
         StartCoroutine(DisableItem(_tutorial));
 
     }

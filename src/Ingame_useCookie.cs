@@ -55,6 +55,8 @@ public class Ingame_useCookie : MonoBehaviour {
         Text_cookie.text = Soomla.Store.StoreInventory.GetItemBalance("currency_cookie").ToString();
 
         _canvas_usecookie.gameObject.SetActive(true);
+        // A countdown still running from an earlier crash is stopped, so one drains the fill.
+        StopAllCoroutines();
         StartCoroutine(CountDownAnimation());
     }
     void HideCanvas()

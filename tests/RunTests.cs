@@ -173,11 +173,15 @@ public class RunTests
 		Assert.True(Player.GameStarted && Pos.z > z + 3 && Hud.count_score > score);
 
 		Crash();
-		play.Run("wait 1.7", "click Skip");
+		play.Run("wait 1.7");
+		float fill = Ingame_script_handler._Ingame_useCookie.Cookie.fillAmount;
+		play.Run("wait 1");
+		Assert.InRange(fill - Ingame_script_handler._Ingame_useCookie.Cookie.fillAmount, 0.04f, 0.07f);
+		play.Run("click Skip");
 		Assert.Contains("Text_score_collected", play.Screen);
 		play.Run("click Restart", "wait 2.7");
 		Crash();
-		play.Run("wait 19");
+		play.Run("wait 22");
 		Assert.Contains("Text_score_collected", play.Screen);
 
 		play.Run("click Restart", "wait 2.7");
