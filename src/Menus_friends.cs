@@ -38,6 +38,16 @@ public class Menus_friends : MonoBehaviour {
 		_prefabs = new List<GameObject>();
 	}
 
+	void OnDestroy () {
+		ProfileEvents.OnLoginStarted -= OnLoginStarted;
+		ProfileEvents.OnLoginFailed -= OnLoginFailed;
+		ProfileEvents.OnLoginFinished -= OnLoginFinished;
+		ProfileEvents.OnInviteFinished -= OnInviteFinished;
+		ProfileEvents.OnGetContactsFinished -= OnGetContactsFinished;
+		Ingame_webservice_callback.callback_friends_returned_from_backend -= friends_returned_from_backend;
+		Ingame_webservice_callback.callback_error -= Error_returned_from_backend;
+	}
+
 
 	public void OnCurrencyBalanceChanged (Soomla.Store.VirtualCurrency vc, int a, int b) {
 		
@@ -174,6 +184,8 @@ public class Menus_friends : MonoBehaviour {
 	public IEnumerator LoadImage(Image img,string url) {
 			WWW url_new = new WWW(url);
 		yield return url_new;
+		// A failed download leaves the avatar as it was.
+		if (!string.IsNullOrEmpty(url_new.error)) yield break;
 		
 		// The 50x50 size is a placeholder; LoadImageIntoTexture resizes the texture to the
 		// downloaded image.

@@ -56,6 +56,7 @@ public class Menus_mainmenu : MonoBehaviour {
 
 	void OnDestroy () {
 		MyFlurry.onEndSession ();
+		MyAdcolony.GetInst().callback_MyAdcolony_menu -= AdcolonyCallback;
 	}
 
 	public void ActivateMe () {
@@ -92,8 +93,7 @@ public class Menus_mainmenu : MonoBehaviour {
 			StoreInventory.GiveItem("cookie_single", 5);
 		}
 
-		// Subscribed on every enable with no matching unsubscribe, so each re-enable adds another
-		// call of TotalGiftsReturned.
+		// Subscribed on every enable and removed again in OnDisable.
 		Ingame_webservice_callback.callback_total_gifts_from_backend += TotalGiftsReturned;
 		Ingame_webservice_callback.GetInst().GetTotalGifts();
 	}
@@ -111,6 +111,7 @@ public class Menus_mainmenu : MonoBehaviour {
 	/// halts the coroutines that were moving them.
 	/// </summary>
 	void OnDisable () {
+		Ingame_webservice_callback.callback_total_gifts_from_backend -= TotalGiftsReturned;
 		isGiftBeingShown = false;
 		image_giftsSign.rectTransform.anchoredPosition = new Vector2(0,120);
 		present.transform.localPosition = new Vector3(-30.7f,241.22f,15.5f);

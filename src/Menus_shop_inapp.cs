@@ -34,6 +34,11 @@ public class Menus_shop_inapp : MonoBehaviour
 		// Shows or hides the ad panel as availability changes after Start.
 		MyAdcolony.GetInst().callback_MyAdcolony_menu += AdcolonyCallback;
 	}
+
+	void OnDestroy()
+	{
+		MyAdcolony.GetInst().callback_MyAdcolony_menu -= AdcolonyCallback;
+	}
 	
 	public void AdcolonyCallback(bool show)
 	{

@@ -200,6 +200,10 @@ public class MenuTests
 		play.Run("click Back", "click Friends", "wait 0.5");
 		Assert.Contains(Host.Find("Panel_list").GetComponentsInChildren<Facebook_item>(), r => r.Text_score.text == "1000");
 
+		Application.LoadLevel("scene_performance_1");
+		play.Run("wait 0.1", "click Friends", "click Back", "click Friends", "wait 0.5");
+		Assert.Equal(2, Host.Find("Panel_list").GetComponentsInChildren<Facebook_item>().Length);
+
 		backend.Dispose();
 		play.Run("click Back", "click Friends");
 		Play.Get<Menus_friends>().StartLoader();
