@@ -31,13 +31,12 @@ using Soomla.Store;
 		public void Play_gift_throw_hand(Transform trans)
 		{
 			// Placed 0.2 below and 2.5 ahead of trans; this method does not destroy the instance.
-			UnityEngine.Object ps = Instantiate(santa_throw_gift_santa_hand, new Vector3(trans.position.x, trans.position.y - 0.2f, trans.position.z + 2.5f), Quaternion.identity);
+			ParticleSystem ps = Instantiate(santa_throw_gift_santa_hand, new Vector3(trans.position.x, trans.position.y - 0.2f, trans.position.z + 2.5f), Quaternion.identity);
 			
 			if(ps != null)
 			{			
-				ParticleSystem thisps = ps as ParticleSystem;
-				thisps.transform.parent = Ingame_script_handler._Ingame_playerController.transform;				
-				thisps.Play();
+				ps.transform.parent = Ingame_script_handler._Ingame_playerController.transform;				
+				ps.Play();
 			}
 			else
 			{
@@ -47,16 +46,15 @@ using Soomla.Store;
 		
 		public void Play_gift_throw_chimney_effect(Transform trans)
 		{
-			UnityEngine.Object ps = Instantiate(santa_throw_gift_chimney, new Vector3(trans.position.x, trans.position.y, trans.position.z), Quaternion.identity);
+			ParticleSystem ps = Instantiate(santa_throw_gift_chimney, new Vector3(trans.position.x, trans.position.y, trans.position.z), Quaternion.identity);
 			
 			if(ps != null)
 			{			
-				ParticleSystem thisps = ps as ParticleSystem;
-				thisps.transform.parent = Ingame_script_handler._Ingame_playerController.transform;				
-				thisps.Play();
+				ps.transform.parent = Ingame_script_handler._Ingame_playerController.transform;				
+				ps.Play();
 				
 				// Removed after 1 s so repeated throws do not pile up instances.
-				StartCoroutine(DestroyWithDelay(thisps.gameObject, 1.0f));
+				StartCoroutine(DestroyWithDelay(ps.gameObject, 1.0f));
 			}
 			else
 			{
@@ -67,15 +65,14 @@ using Soomla.Store;
 		
 		public void Play_su_pickup_medium_1(Transform trans, float addY)
 		{				
-			UnityEngine.Object ps = Instantiate(SU_Coin_Question_Pickup, new Vector3(trans.position.x, trans.position.y + addY, trans.position.z + 0.5f), Quaternion.identity);
+			ParticleSystem ps = Instantiate(SU_Coin_Question_Pickup, new Vector3(trans.position.x, trans.position.y + addY, trans.position.z + 0.5f), Quaternion.identity);
 			
 			if(ps != null)
 			{			
-				ParticleSystem thisps = ps as ParticleSystem;
-				thisps.transform.parent = Ingame_script_handler._Ingame_playerController.transform;				
-				thisps.Play();
+				ps.transform.parent = Ingame_script_handler._Ingame_playerController.transform;				
+				ps.Play();
 				
-				StartCoroutine(DestroyWithDelay(thisps.gameObject, 1.0f));
+				StartCoroutine(DestroyWithDelay(ps.gameObject, 1.0f));
 			}
 			else
 			{
@@ -94,13 +91,11 @@ using Soomla.Store;
 			Debug.Log("_________Ingame_animations.Play_SU_Star_Gold_3x3_Pickup()________________");
 			
 			// Spawned at the prefab's own position and left unparented.
-			UnityEngine.Object ps = Instantiate(SU_Star_Gold_3x3_Pickup);
+			ParticleSystem ps = Instantiate(SU_Star_Gold_3x3_Pickup);
 			
 			if(ps != null)
 			{			
-				ParticleSystem thisps = ps as ParticleSystem;
-			
-				thisps.Play();
+				ps.Play();
 			}
 			else
 			{
@@ -110,13 +105,12 @@ using Soomla.Store;
 		
 		public void Play_Eternal_Light(Transform trans, float addY)
 		{				
-			UnityEngine.Object ps = Instantiate(Eternal_Light, new Vector3(trans.position.x, trans.position.y + addY, trans.position.z + 0.5f), Quaternion.identity);
+			ParticleSystem ps = Instantiate(Eternal_Light, new Vector3(trans.position.x, trans.position.y + addY, trans.position.z + 0.5f), Quaternion.identity);
 			
 			if(ps != null)
 			{			
-				ParticleSystem thisps = ps as ParticleSystem;
-				thisps.transform.parent = Ingame_script_handler._Ingame_playerController.transform;				
-				thisps.Play();
+				ps.transform.parent = Ingame_script_handler._Ingame_playerController.transform;				
+				ps.Play();
 			}
 			else
 			{
@@ -187,10 +181,10 @@ using Soomla.Store;
 		/// </summary>
 		public void ShowDieAnimation(GameObject playercontroller, GameObject present)
 		{	
-			Vector3 vec3_start = new Vector3(0, 0-100, 0);
+			Vector3 vec3_start = new Vector3(0, -100, 0);
 			
 			Vector2 anchor = Ingame_script_handler._Ingame_playerController._positions[Ingame_playerController.Player_Position.middle_bottom];			
-			UnityEngine.Vector3 destination = new Vector3(anchor.x, anchor.y, playercontroller.transform.position.z + 5);
+			Vector3 destination = new Vector3(anchor.x, anchor.y, playercontroller.transform.position.z + 5);
 			
 			LeanTween.move(playercontroller, destination, 1.0f);
 			LeanTween.rotate(playercontroller, vec3_start, 1.0f);

@@ -156,7 +156,6 @@ public class Ingame_audio_assistant : MonoBehaviour
             // PlayOneShot does not loop; the wait below decides when the next play starts.
             source_music.PlayOneShot(_music[_music_index]);
             song_played_times += 1;
-            int myLength = (int)_music[_music_index].length;
 
             yield return new WaitForSeconds(GetAudioClipTimeBasedOnIndex(_music_index));
 

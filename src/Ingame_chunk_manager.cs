@@ -297,11 +297,9 @@ public class Ingame_chunk_manager : MonoBehaviour
 	
 	public void CloneChilds_add_to_root(GameObject clonedChunk, GameObject parent)
 	{
-			int childcount = clonedChunk.transform.childCount;
-			
 			foreach (Transform child in clonedChunk.transform) 
 			{
-				GameObject clonedItem = Instantiate(child.gameObject) as GameObject;
+				GameObject clonedItem = Instantiate(child.gameObject);
 				
 				Vector3 pos = new Vector3(clonedItem.transform.localPosition.x, clonedItem.transform.localPosition.y, clonedItem.transform.localPosition.z);
 				
@@ -336,7 +334,7 @@ public class Ingame_chunk_manager : MonoBehaviour
 			
 			counter++;
 			
-			GameObject clonedItem = Instantiate(child.gameObject) as GameObject;
+			GameObject clonedItem = Instantiate(child.gameObject);
 				
 			Vector3 pos = new Vector3(clonedItem.transform.localPosition.x, clonedItem.transform.localPosition.y, clonedItem.transform.localPosition.z);
 			
@@ -487,7 +485,7 @@ public class Ingame_chunk_manager : MonoBehaviour
 	{
 		// create new go 
 		
-		GameObject go_new = Instantiate(go) as GameObject;
+		GameObject go_new = Instantiate(go);
 	
 		go_new.SetActive(false);
 		

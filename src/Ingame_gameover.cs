@@ -59,15 +59,12 @@ public class Ingame_gameover : MonoBehaviour
         Text_gift_collected.text = _ingame_hud.count_packagesdelivered.ToString();
         Text_score_collected.text = _ingame_hud.count_score.ToString();
 
-        int candycanetotal = StoreInventory.GetItemBalance("currency_candycane");
         // Run gifts plus stored total, e.g. 30 + 250 = 280.
         int Giftold = _ingame_hud.count_packagesdelivered + Ingame_settings.GetInst().property_score_gift_delivered;
         Ingame_settings.GetInst().property_score_gift_delivered = Giftold;
         Ingame_settings.GetInst().SavePlayerSettings(Ingame_settings.SettingsNames.score_gift_delivered);
         //multiplier count
-        float logtem = (Giftold / 100) + 1;
-        int logfloor = Mathf.FloorToInt(logtem);
-        Ingame_settings.GetInst().property_score_multiplier = logfloor;
+        Ingame_settings.GetInst().property_score_multiplier = (Giftold / 100) + 1;
         Ingame_settings.GetInst().SavePlayerSettings(Ingame_settings.SettingsNames.score_multiplier);
         Text_multiplier_total.text = Ingame_settings.GetInst().property_score_multiplier.ToString();
 

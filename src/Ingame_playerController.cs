@@ -263,7 +263,6 @@ public class Ingame_playerController : MonoBehaviour
     public GameObject GetClosetsChiney(Transform santa)
     {
         GameObject item = null;
-        float story_z = 0;
 
         if (_chimneys != null)
         {
@@ -284,13 +283,11 @@ public class Ingame_playerController : MonoBehaviour
                             {
                                 if (item.transform.position.z > item_chiney.gameObject.transform.position.z)
                                 {
-                                    story_z = item_chiney.gameObject.transform.position.z;
                                     item = item_chiney.gameObject;
                                 }
                             }
                             else
                             {
-                                story_z = item_chiney.gameObject.transform.position.z;
                                 item = item_chiney.gameObject;
                             }
                         }
@@ -336,7 +333,7 @@ public class Ingame_playerController : MonoBehaviour
             var prefab_gift = Resources.Load("prefabs/mics/Present-30") as GameObject;
             // The gift is spawned at the hand, then parented to the chimney and placed on it, so
             // it shows up inside the chimney at once and is destroyed with it.
-            var gift = Instantiate(prefab_gift, new Vector3(_santa_right_hand.position.x, _santa_right_hand.position.y, _santa_right_hand.position.z), Quaternion.Euler(0, 90, 0)) as GameObject;
+            var gift = Instantiate(prefab_gift, new Vector3(_santa_right_hand.position.x, _santa_right_hand.position.y, _santa_right_hand.position.z), Quaternion.Euler(0, 90, 0));
             gift.transform.localScale = new Vector3(0.05f, 0.05f, 0.05f);
             // If the chimney is destroyed within 3 s, the gift goes with it before DestroyGift
             // runs.

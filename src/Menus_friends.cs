@@ -156,7 +156,7 @@ public class Menus_friends : MonoBehaviour {
 		GameObject prefab = UnityEngine.Resources.Load("Prefabs/Facebook_panel") as GameObject;
 		JsonWrapperPlayers.GetInst().SetPlayers(json);
 		foreach (PlayerFacebook item in JsonWrapperPlayers.GetInst()._player) {
-			GameObject go = (GameObject)Instantiate(prefab);
+			GameObject go = Instantiate(prefab);
 			go.transform.parent = Image_panel_list.transform;
 			go.transform.localScale = new Vector3(1,1,1);
 			_prefabs.Add(go);

@@ -103,11 +103,11 @@ public class Menus_shop_inapp : MonoBehaviour
 			GameObject currentPanel = null;
 			if (pack.CurrencyItemId.Equals("currency_candycane"))
 			{
-				currentPanel = (GameObject) Instantiate(_prefab_candycane_single);
+				currentPanel = Instantiate(_prefab_candycane_single);
 			}
 			else
 			{
-				currentPanel = (GameObject) Instantiate(_Prefab_prefab_cookie);	
+				currentPanel = Instantiate(_Prefab_prefab_cookie);	
 			}
 			currentPanel.transform.SetParent(_container.transform);
 			currentPanel.transform.localScale = new Vector3(1, 1, 1);
