@@ -213,7 +213,7 @@ using Soomla.Store;
 			// crash during the tutorial always shows game over.
 			if(StoreInventory.GetItemBalance("currency_cookie") > 0 && Ingame_settings.GetInst().property_toturial_complete)
 			{
-				Invoke("ShowUseCookieWithDelayWithDelay", 0.5f);
+				Invoke("ShowUseCookieWithDelay", 0.5f);
 			}
 			else
 			{			
@@ -265,7 +265,7 @@ using Soomla.Store;
 		}
 
 		
-		private void ShowUseCookieWithDelayWithDelay()
+		private void ShowUseCookieWithDelay()
 		{					
 			Ingame_script_handler._Ingame_useCookie.ShowUseCookie();
 		}

@@ -224,16 +224,16 @@ public class Ingame_chunk_manager : MonoBehaviour
 	public GameObject GetRandomChunk()
 	{
 			
-		int r1 = _random.Next(0, _allnumbers.Count);
+		int index = _random.Next(0, _allnumbers.Count);
 		
-		int r2 = _allnumbers[r1];		
+		int chunkIndex = _allnumbers[index];		
 		
-		Debug.Log("random_number:" + r2);
+		Debug.Log("random_number:" + chunkIndex);
 		
 		// Removing by value is enough, since each index is in the list once.
-		_allnumbers.Remove(r2);
+		_allnumbers.Remove(chunkIndex);
 		
-		GameObject rand3 = chunks[r2];
+		GameObject chunk = chunks[chunkIndex];
 			
 		// Refill right after the last draw so the next call never sees an empty list.
 		if(_allnumbers.Count == 0)
@@ -246,7 +246,7 @@ public class Ingame_chunk_manager : MonoBehaviour
 			}		
 		}
 		
-		return rand3;
+		return chunk;
 	}
 		
 	

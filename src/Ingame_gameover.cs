@@ -60,26 +60,26 @@ public class Ingame_gameover : MonoBehaviour
         Text_score_collected.text = _ingame_hud.count_score.ToString();
 
         // Run gifts plus stored total, e.g. 30 + 250 = 280.
-        int Giftold = _ingame_hud.count_packagesdelivered + Ingame_settings.GetInst().property_score_gift_delivered;
-        Ingame_settings.GetInst().property_score_gift_delivered = Giftold;
+        int giftTotal = _ingame_hud.count_packagesdelivered + Ingame_settings.GetInst().property_score_gift_delivered;
+        Ingame_settings.GetInst().property_score_gift_delivered = giftTotal;
         Ingame_settings.GetInst().SavePlayerSettings(Ingame_settings.SettingsNames.score_gift_delivered);
         //multiplier count
-        Ingame_settings.GetInst().property_score_multiplier = (Giftold / 100) + 1;
+        Ingame_settings.GetInst().property_score_multiplier = (giftTotal / 100) + 1;
         Ingame_settings.GetInst().SavePlayerSettings(Ingame_settings.SettingsNames.score_multiplier);
         Text_multiplier_total.text = Ingame_settings.GetInst().property_score_multiplier.ToString();
 
         // Counts up from the balance before this run's canes to the balance after.
         Ingame_script_handler._Ingame_utility.CountText(Text_cancycane_total, StoreInventory.GetItemBalance("currency_candycane") - _ingame_hud.count_candycane, _ingame_hud.count_candycane);
-        Text_gift_total.text = Giftold.ToString();
+        Text_gift_total.text = giftTotal.ToString();
 
         Text_score_collected.text = _ingame_hud.count_score.ToString();
         int highscoresettings = Ingame_settings.GetInst().property_score_highscore;
         // Parses the text just set from count_score, so it equals that score.
-        int countscorecount = int.Parse(Text_score_collected.text);
+        int score = int.Parse(Text_score_collected.text);
         int highscore = 0;
-        if (countscorecount > highscoresettings)
+        if (score > highscoresettings)
         {
-            highscore = countscorecount;
+            highscore = score;
         }
         else
         {
@@ -88,7 +88,7 @@ public class Ingame_gameover : MonoBehaviour
         Ingame_settings.GetInst().property_score_highscore = highscore;
         Ingame_settings.GetInst().SavePlayerSettings(Ingame_settings.SettingsNames.score_highscore);
         // Sends the kept high score, not necessarily this run's score, with the new gift total.
-        Ingame_webservice_callback.GetInst().UpdateScore(highscore.ToString(), Giftold.ToString());
+        Ingame_webservice_callback.GetInst().UpdateScore(highscore.ToString(), giftTotal.ToString());
 
         SetCandycanesWobbling();
         // Name must match the method below; the pulsing runs 0.8 seconds before returning to idle.

@@ -14,7 +14,7 @@ public class Ingame_useCookie : MonoBehaviour {
     public Text Text_cookie;
 
     public bool UseCookie;
-    float cookiesDelay = 0.003f;
+    float cookiesFillStep = 0.003f;
 
 	// Use this for initialization
 	void Start () 
@@ -76,7 +76,7 @@ public class Ingame_useCookie : MonoBehaviour {
 
         while (Cookie.fillAmount > 0)
         {
-            Cookie.fillAmount -= cookiesDelay;
+            Cookie.fillAmount -= cookiesFillStep;
             yield return new WaitForSeconds(0.05f);
         }
 

@@ -26,12 +26,12 @@ public class Menus_me : MonoBehaviour
 	public Text Text_price;
 
 	public Transform image_sledge_1, image_sledge_2, image_sledge_3, image_sledge_4;
-	private float position_x;
+	private float position_y;
 	
 	void Start ()
 	{
 		_menuhandler = GameObject.FindGameObjectWithTag("Scripts").GetComponent<Mainmenu_handler>();
-		position_x = image_sledge_1.position.y;
+		position_y = image_sledge_1.position.y;
 	}
 
 	/// <summary>
@@ -295,27 +295,27 @@ public class Menus_me : MonoBehaviour
 	{
 		
 		float offset = 15f;
-		// position_x holds the first thumbnail's y from Start, the base height of every thumbnail.
-		image_sledge_1.position = new Vector3(image_sledge_1.position.x, position_x, image_sledge_1.position.z);
-		image_sledge_2.position = new Vector3(image_sledge_2.position.x, position_x, image_sledge_2.position.z);
-		image_sledge_3.position = new Vector3(image_sledge_3.position.x, position_x, image_sledge_3.position.z);
-		image_sledge_4.position = new Vector3(image_sledge_4.position.x, position_x, image_sledge_4.position.z);
+		// position_y holds the first thumbnail's y from Start, the base height of every thumbnail.
+		image_sledge_1.position = new Vector3(image_sledge_1.position.x, position_y, image_sledge_1.position.z);
+		image_sledge_2.position = new Vector3(image_sledge_2.position.x, position_y, image_sledge_2.position.z);
+		image_sledge_3.position = new Vector3(image_sledge_3.position.x, position_y, image_sledge_3.position.z);
+		image_sledge_4.position = new Vector3(image_sledge_4.position.x, position_y, image_sledge_4.position.z);
 		if (_currentSantaObject.name == Ingame_santa_obj.SantaTags.Sleigh_santa_reigndeerx3_1)
 		{
-			image_sledge_1.position = new Vector3(image_sledge_1.position.x, position_x+offset, image_sledge_1.position.z);
+			image_sledge_1.position = new Vector3(image_sledge_1.position.x, position_y+offset, image_sledge_1.position.z);
 		}
 		if (_currentSantaObject.name == Ingame_santa_obj.SantaTags.Sleigh_santa_reigndeerx3_2)
 		{
 
-			image_sledge_2.position = new Vector3(image_sledge_2.position.x, position_x+offset, image_sledge_2.position.z);
+			image_sledge_2.position = new Vector3(image_sledge_2.position.x, position_y+offset, image_sledge_2.position.z);
 		}
 		if (_currentSantaObject.name == Ingame_santa_obj.SantaTags.Sleigh_santa_reigndeerx3_3)
 		{
-			image_sledge_3.position = new Vector3(image_sledge_3.position.x, position_x+offset, image_sledge_3.position.z);
+			image_sledge_3.position = new Vector3(image_sledge_3.position.x, position_y+offset, image_sledge_3.position.z);
 		}
 		if (_currentSantaObject.name == Ingame_santa_obj.SantaTags.Sleigh_santa_reigndeerx3_4)
 		{
-			image_sledge_4.position = new Vector3(image_sledge_4.position.x, position_x+offset, image_sledge_4.position.z);
+			image_sledge_4.position = new Vector3(image_sledge_4.position.x, position_y+offset, image_sledge_4.position.z);
 		}
 	}
 }

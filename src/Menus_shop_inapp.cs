@@ -79,19 +79,19 @@ public class Menus_shop_inapp : MonoBehaviour
 		MyFlurry.logEvent("Menu shop inapp");
 	}
 	/// <summary>
-	/// Orders packs by currency amount, smallest first, despite the name.
+	/// Orders packs by currency amount, smallest first.
 	/// </summary>
-	private static int SortByName(VirtualCurrencyPack o1, VirtualCurrencyPack o2)
+	private static int SortByCurrencyAmount(VirtualCurrencyPack o1, VirtualCurrencyPack o2)
 	{
 		return o1.CurrencyAmount.CompareTo(o2.CurrencyAmount);
 	}
 	private void LoadItems()
 	{
 		var currencyPacks = StoreInfo.CurrencyPacks;
-		var _Prefab_prefab_cookie = Resources.Load("Prefabs/panel_prefab_inapp_cookie") as GameObject ;
-		var _prefab_candycane_single = Resources.Load("Prefabs/panel_prefab_item") as GameObject ;
+		var prefab_cookie = Resources.Load("Prefabs/panel_prefab_inapp_cookie") as GameObject ;
+		var prefab_candycane = Resources.Load("Prefabs/panel_prefab_item") as GameObject ;
 		// Sorts the list returned by StoreInfo.CurrencyPacks in place.
-		currencyPacks.Sort(SortByName);
+		currencyPacks.Sort(SortByCurrencyAmount);
 		foreach (var pack in currencyPacks)
 		{
 			Debug.Log("LoadItems() -> "+pack.ID);
@@ -103,11 +103,11 @@ public class Menus_shop_inapp : MonoBehaviour
 			GameObject currentPanel = null;
 			if (pack.CurrencyItemId.Equals("currency_candycane"))
 			{
-				currentPanel = Instantiate(_prefab_candycane_single);
+				currentPanel = Instantiate(prefab_candycane);
 			}
 			else
 			{
-				currentPanel = Instantiate(_Prefab_prefab_cookie);	
+				currentPanel = Instantiate(prefab_cookie);	
 			}
 			currentPanel.transform.SetParent(_container.transform);
 			currentPanel.transform.localScale = new Vector3(1, 1, 1);
